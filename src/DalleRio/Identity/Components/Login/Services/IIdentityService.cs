@@ -1,0 +1,20 @@
+using DalleRio.Application.Authorization;
+using DalleRio.Application.Client;
+using DalleRio.Identity.Domain.Commands;
+using DalleRio.Identity.Domain.ValueObjects;
+
+namespace DalleRio.Identity.Components.Login.Services
+{
+    /// <summary>
+    /// Tracks whether this client has completed a login before.
+    /// </summary>
+    public interface IIdentityService
+    {
+        Task<bool> HasSuccesfullyLoggedInOnceAsync();
+
+        /// <summary>
+        /// Stores the token that marks a first successful login.
+        /// </summary>
+        Task SetFirstTimeLoginTokenAsync(string token);
+    }
+}
