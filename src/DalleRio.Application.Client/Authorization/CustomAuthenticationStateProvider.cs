@@ -1,0 +1,42 @@
+using System.Net.Http.Json;
+using System.Security.Claims;
+using DalleRio.Application.Authorization;
+using DalleRio.Application.Authorization.Claims;
+using Microsoft.AspNetCore.Components.Authorization;
+
+namespace DalleRio.Application.Client.Authorization
+{
+    /// <summary>
+    /// Anonymous while no valid token is stored, so nothing here waits on a login prompt; else the
+    /// user whose claims /me/claims returns. Also answers as the current claims principal.
+    /// </summary>
+    public class CustomAuthenticationStateProvider(IReferenceTokenService referenceTokenService, HttpClient httpClient) : AuthenticationStateProvider, ICurrentClaimsPrincipal
+    {
+        public const string ClaimsPath = "/me/claims";
+
+        public ApplicationClaimsPrincipal ClaimsPrincipal { get; private set; }
+
+        public override async Task<AuthenticationState> GetAuthenticationStateAsync()
+        {
+            ClaimsPrincipal = null;
+            var referenceToken = await referenceTokenService.GetReferenceTokenAsync();
+            if (referenceToken.IsNotNull() && referenceToken.Validate().IsValid)
+            {
+                var response = await httpClient.GetAsync(ClaimsPath);
+                if (response.IsSuccessStatusCode)
+                {
+                    var claims = await response.Content.ReadFromJsonAsync<List<ApplicationClaim>>();
+                    ClaimsPrincipal = new ApplicationClaimsPrincipal(new ClaimsIdentity(claims.Select(claim => new Claim(claim.Type, claim.Value)), "ReferenceToken"));
+                }
+            }
+
+            return new AuthenticationState(ClaimsPrincipal ?? new ClaimsPrincipal(new ClaimsIdentity()));
+        }
+
+        public new Task NotifyAuthenticationStateChanged(Task<AuthenticationState> task)
+        {
+            base.NotifyAuthenticationStateChanged(task);
+            return task;
+        }
+    }
+}

@@ -1,0 +1,51 @@
+using System.Net;
+using System.Net.Http.Headers;
+using DalleRio.Application.Client.Authorization;
+
+namespace DalleRio.Application.Clients
+{
+    /// <summary>
+    /// Adds headers that every request carries.
+    /// </summary>
+    public interface IDefaultHeaderProvider
+    {
+        void AddHeaders(HttpRequestHeaders headers);
+    }
+
+    /// <summary>
+    /// Sends the stored reference token with each request that should carry it. An expired token
+    /// is refreshed, or else handed to the unauthorized handler, and the request goes on with the
+    /// token that comes back. A 401 answer goes to the unauthorized handler.
+    /// </summary>
+    public class ReferenceTokenAuthorizationMessageHandler(IEnumerable<IDefaultHeaderProvider> headerProviders, IRefreshReferenceTokenService refreshReferenceTokenService, IReferenceTokenService referenceTokenService, IUnauthorizedRequestHandler unauthorizedRequestHandler) : DelegatingHandler
+    {
+        public const string Scheme = "Bearer";
+
+        protected virtual bool ShouldAttachReferenceToken(HttpRequestMessage request) => true;
+
+        protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        {
+            foreach (var headerProvider in headerProviders)
+                headerProvider.AddHeaders(request.Headers);
+
+            if (ShouldAttachReferenceToken(request))
+            {
+                var referenceToken = await referenceTokenService.GetReferenceTokenAsync();
+                var validationResult = referenceToken?.Validate();
+                if (validationResult is { IsValid: false })
+                {
+                    referenceToken = await refreshReferenceTokenService.RefreshReferenceTokenAsync(referenceToken)
+                                     ?? await unauthorizedRequestHandler.HandleInvalidReferenceToken(validationResult);
+                }
+
+                if (referenceToken.IsNotNull())
+                    request.Headers.Authorization = new AuthenticationHeaderValue(Scheme, referenceToken.Token);
+            }
+
+            var response = await base.SendAsync(request, cancellationToken);
+            return response.StatusCode == HttpStatusCode.Unauthorized
+                ? await unauthorizedRequestHandler.HandleUnauthorizedRequest(response)
+                : response;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace DalleRio.Application.Localization
+{
+    public enum SupportedLanguages
+    {
+        Bs,
+        En
+    }
+}

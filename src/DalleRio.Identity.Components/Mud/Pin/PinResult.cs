@@ -1,0 +1,15 @@
+namespace DalleRio.Identity.Components.Mud.Pin
+{
+    /// <summary>
+    /// What EmailPinValidationLayout cascades to its page once the PIN was right.
+    /// </summary>
+    public class PinResult
+    {
+        public PinToken PinToken { get; set; }
+    }
+
+    public class PinToken
+    {
+        public string Token { get; set; }
+    }
+}
