@@ -125,7 +125,7 @@ public class LoginContainerBase : MudComponentBase
         InvalidLoginAttempt = false;
 
         loginRequest.ClientId = await ClientIdProvider.GetClientIdAsync();
-        loginRequest.OrganisationId = OrganisationId?.Invoke();
+        loginRequest.OrganisationId = OrganisationId?.Invoke() ?? loginRequest.OrganisationId;
 
         var loginResult = await IdentityApiClient.Authentication.LoginAsync(loginRequest);
         if (!loginResult.Success || !loginResult.Content.Success)

@@ -1,0 +1,177 @@
+using Bunit;
+using DalleRio.Application.Client.Authorization;
+using DalleRio.Application.Client.Services;
+using DalleRio.Application.Events;
+using DalleRio.Identity.Components.Login;
+using DalleRio.Identity.Components.Login.Services;
+using Xunit;
+
+namespace DalleRio.Identity.Components.Tests;
+
+public class LoginContainerTests : IdentityTestContext
+{
+    private int _validLogins;
+
+    private IRenderedComponent<LoginContainer> RenderLogin(bool mustChooseStore = false, Guid? organisationId = null)
+    {
+        RenderProviders();
+        return Render<LoginContainer>(parameters => parameters
+            .Add(login => login.MustChooseStore, mustChooseStore)
+            .Add(login => login.LogoutLink, "/account/logout")
+            .Add(login => login.OrganisationId, () => organisationId)
+            .Add(login => login.OnValidLogin, () => _validLogins++));
+    }
+
+    private static void LogInWithEmail(IRenderedComponent<LoginContainer> cut, string email, string password)
+    {
+        cut.FindAll("input")[0].Change(email);
+        cut.FindAll("input")[1].Input(password);
+        Button(cut, "ButtonText.Login").Click();
+    }
+
+    [Fact]
+    public async Task Email_login_stores_the_token_and_signs_in_and_wrong_credentials_show_the_notice()
+    {
+        var cut = RenderLogin();
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+        Assert.DoesNotContain("ButtonText.Pin", cut.Markup);
+        Assert.True(Button(cut, "ButtonText.Login").HasAttribute("disabled"));
+
+        LogInWithEmail(cut, "lea@example.com", "wrong");
+        cut.WaitForAssertion(() => Assert.Contains("InfoText.InvalidLogin", cut.Markup));
+        Assert.Equal(0, _validLogins);
+
+        LogInWithEmail(cut, "lea@example.com", Password);
+        cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
+        Assert.Equal(Lea, (await StoredTokenAsync()).UserId);
+        Assert.True(await Service<IIdentityService>().HasSuccesfullyLoggedInOnceAsync());
+    }
+
+    [Fact]
+    public async Task Credentials_of_several_organisations_offer_one_button_each_and_the_chosen_one_signs_in()
+    {
+        var cut = RenderLogin(mustChooseStore: true);
+        LogInWithEmail(cut, "anna@example.com", Password);
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.SelectOrganisation, cut.Instance.Step));
+        Assert.Equal(2, cut.Instance.Users.Count);
+        Button(cut, "Sarajevo Retail");
+
+        Button(cut, "Mostar Market").Click();
+
+        // Mostar Market has a single store: it is taken without asking.
+        cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
+        Assert.Equal(AnnaMostar, (await StoredTokenAsync()).UserId);
+        Assert.NotNull((await Service<IUserDataService>().GetUserDataAsync(AnnaMostar)).SelectedStoreId);
+    }
+
+    [Fact]
+    public async Task Several_stores_ask_for_one_and_the_default_store_skips_the_step_next_time()
+    {
+        var published = new List<object>();
+        Service<IEventService>().Published += (_, payload) => published.Add(payload);
+        var cut = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
+        LogInWithEmail(cut, "anna@example.com", Password);
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.SelectStore, cut.Instance.Step));
+        var ilidza = cut.Instance.User.Stores.Single(store => store.Name == "Ilidža").Id;
+
+        await cut.InvokeAsync(() => cut.Instance.SelectedStoreId = ilidza);
+        cut.Find("input[type=checkbox]").Change(true);
+        Button(cut, "ButtonText.Continue").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
+        var userData = await Service<IUserDataService>().GetUserDataAsync(AnnaSarajevo);
+        Assert.Equal(ilidza, userData.DefaultStoreId);
+        Assert.Equal([ilidza], published);
+
+        await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
+        var next = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
+        next.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Pin, next.Instance.Step));
+        Button(next, "ButtonText.Email").Click();
+        LogInWithEmail(next, "anna@example.com", Password);
+        next.WaitForAssertion(() => Assert.Equal(2, _validLogins));
+        Assert.NotEqual(LoginContainerStep.SelectStore, next.Instance.Step);
+    }
+
+    [Fact]
+    public async Task A_browser_that_signed_in_before_starts_on_the_keypad_whose_wrong_pin_offers_email_login()
+    {
+        await Service<IIdentityService>().SetFirstTimeLoginTokenAsync("client");
+        var cut = RenderLogin();
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Pin, cut.Instance.Step));
+        Button(cut, "ButtonText.Email");
+
+        TypePin(cut, "9999");
+        Button(cut, "ButtonText.Login").Click();
+        cut.WaitForAssertion(() => Assert.True(cut.Instance.InvalidPINLoginAttempt));
+        Button(cut, "ButtonText.LoginWithEmail").Click();
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+
+        Button(cut, "ButtonText.Pin").Click();
+        TypePin(cut, "1357");
+        cut.FindComponent<PinLogin>().Find("input").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
+        cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
+        Assert.Equal(Lea, (await StoredTokenAsync()).UserId);
+    }
+
+    [Fact]
+    public async Task A_password_to_renew_is_checked_by_the_api_changed_and_then_signs_in()
+    {
+        var cut = RenderLogin();
+        LogInWithEmail(cut, "marko@example.com", Password);
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.RenewPassword, cut.Instance.Step));
+        var change = cut.FindComponent<ChangePassword>();
+        var inputs = change.FindAll("input");
+        inputs[0].Change(Password);
+        inputs[1].Change("weak");
+        change.FindAll("input")[2].Change("weak");
+        change.FindAll("input")[2].Blur();
+        cut.WaitForAssertion(() => Assert.NotEmpty(cut.Instance.ChangePasswordErrorsList));
+        Assert.False(change.Instance.Model.IsNewPasswordValid);
+        Assert.NotEmpty(change.FindAll("li.mud-error-text"));
+
+        change.FindAll("input")[1].Change("Renewed123");
+        change.FindAll("input")[2].Change("Renewed123");
+        change.FindAll("input")[2].Blur();
+        cut.WaitForAssertion(() => Assert.True(change.Instance.Model.IsNewPasswordValid));
+        Button(cut, "ButtonText.ChangePassword").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
+        Assert.Equal(Marko, (await StoredTokenAsync()).UserId);
+        Assert.True((await Service<Clients.IIdentityApiClient>().Authentication.LoginAsync(new() { Email = "marko@example.com", Password = "Renewed123" })).Content.Success);
+    }
+
+    [Fact]
+    public async Task A_failed_password_check_without_errors_leaves_the_new_password_invalid()
+    {
+        var cut = RenderLogin();
+        LogInWithEmail(cut, "marko@example.com", Password);
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.RenewPassword, cut.Instance.Step));
+        await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
+        var request = new Domain.Models.Authorization.ChangePasswordRequest { CurrentPassword = Password, NewPassword = "Renewed123", ConfirmNewPassword = "Renewed123" };
+
+        await cut.InvokeAsync(() => cut.Instance.HandleValidatePasswordAsync(request));
+
+        Assert.False(request.IsNewPasswordValid);
+        Assert.Empty(cut.Instance.ChangePasswordErrorsList);
+    }
+
+    [Fact]
+    public void Forgot_password_sends_a_link_for_an_email_nothing_for_a_blank_one_and_back_returns()
+    {
+        var cut = RenderLogin();
+        Button(cut, "ButtonText.ForgotPassword").Click();
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.ForgotPassword, cut.Instance.Step));
+
+        Button(cut, "ButtonText.Reset").Click();
+        Assert.True(cut.FindComponent<ForgotPassword>().Instance.ShowInput);
+        Assert.DoesNotContain(SentRequests, request => request.RequestUri!.AbsolutePath.EndsWith("send-password-reset-link"));
+
+        cut.Find("input").Change("marko@example.com");
+        Button(cut, "ButtonText.Reset").Click();
+        cut.WaitForAssertion(() => Assert.Contains("Step.Titles.Thanks", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains(ServerLog, line => line.Contains("marko@example.com") && line.Contains("?token=")));
+
+        Button(cut, "ButtonText.Back").Click();
+        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+    }
+}
