@@ -86,6 +86,13 @@ public abstract class IdentityTestContext : BunitContext, IAsyncLifetime
     protected static IElement Button<TComponent>(IRenderedComponent<TComponent> cut, string text) where TComponent : IComponent =>
         cut.FindAll("button").Single(button => button.TextContent.Contains(text));
 
+    protected static IElement WaitForButton<TComponent>(IRenderedComponent<TComponent> cut, string text) where TComponent : IComponent
+    {
+        IElement button = null;
+        cut.WaitForAssertion(() => button = Button(cut, text));
+        return button;
+    }
+
     protected static void TypePin<TComponent>(IRenderedComponent<TComponent> cut, string pin) where TComponent : IComponent
     {
         foreach (var digit in pin)

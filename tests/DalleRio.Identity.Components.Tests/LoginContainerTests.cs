@@ -33,9 +33,9 @@ public class LoginContainerTests : IdentityTestContext
     public async Task Email_login_stores_the_token_and_signs_in_and_wrong_credentials_show_the_notice()
     {
         var cut = RenderLogin();
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+        Assert.True(WaitForButton(cut, "ButtonText.Login").HasAttribute("disabled"));
+        Assert.Equal(LoginContainerStep.Email, cut.Instance.Step);
         Assert.DoesNotContain("ButtonText.Pin", cut.Markup);
-        Assert.True(Button(cut, "ButtonText.Login").HasAttribute("disabled"));
 
         LogInWithEmail(cut, "lea@example.com", "wrong");
         cut.WaitForAssertion(() => Assert.Contains("InfoText.InvalidLogin", cut.Markup));
@@ -52,9 +52,8 @@ public class LoginContainerTests : IdentityTestContext
     {
         var cut = RenderLogin(mustChooseStore: true);
         LogInWithEmail(cut, "anna@example.com", Password);
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.SelectOrganisation, cut.Instance.Step));
+        WaitForButton(cut, "Sarajevo Retail");
         Assert.Equal(2, cut.Instance.Users.Count);
-        Button(cut, "Sarajevo Retail");
 
         Button(cut, "Mostar Market").Click();
 
@@ -71,12 +70,12 @@ public class LoginContainerTests : IdentityTestContext
         Service<IEventService>().Published += (_, payload) => published.Add(payload);
         var cut = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
         LogInWithEmail(cut, "anna@example.com", Password);
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.SelectStore, cut.Instance.Step));
+        var continueButton = WaitForButton(cut, "ButtonText.Continue");
         var ilidza = cut.Instance.User.Stores.Single(store => store.Name == "Ilidža").Id;
 
         await cut.InvokeAsync(() => cut.Instance.SelectedStoreId = ilidza);
         cut.Find("input[type=checkbox]").Change(true);
-        Button(cut, "ButtonText.Continue").Click();
+        continueButton.Click();
 
         cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
         var userData = await Service<IUserDataService>().GetUserDataAsync(AnnaSarajevo);
@@ -85,8 +84,7 @@ public class LoginContainerTests : IdentityTestContext
 
         await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
         var next = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
-        next.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Pin, next.Instance.Step));
-        Button(next, "ButtonText.Email").Click();
+        WaitForButton(next, "ButtonText.Email").Click();
         LogInWithEmail(next, "anna@example.com", Password);
         next.WaitForAssertion(() => Assert.Equal(2, _validLogins));
         Assert.NotEqual(LoginContainerStep.SelectStore, next.Instance.Step);
@@ -97,14 +95,15 @@ public class LoginContainerTests : IdentityTestContext
     {
         await Service<IIdentityService>().SetFirstTimeLoginTokenAsync("client");
         var cut = RenderLogin();
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Pin, cut.Instance.Step));
-        Button(cut, "ButtonText.Email");
+        WaitForButton(cut, "ButtonText.Email");
+        Assert.Equal(LoginContainerStep.Pin, cut.Instance.Step);
 
         TypePin(cut, "9999");
         Button(cut, "ButtonText.Login").Click();
         cut.WaitForAssertion(() => Assert.True(cut.Instance.InvalidPINLoginAttempt));
-        Button(cut, "ButtonText.LoginWithEmail").Click();
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+        WaitForButton(cut, "ButtonText.LoginWithEmail").Click();
+        WaitForButton(cut, "ButtonText.ForgotPassword");
+        Assert.Equal(LoginContainerStep.Email, cut.Instance.Step);
 
         Button(cut, "ButtonText.Pin").Click();
         TypePin(cut, "1357");
@@ -118,21 +117,20 @@ public class LoginContainerTests : IdentityTestContext
     {
         var cut = RenderLogin();
         LogInWithEmail(cut, "marko@example.com", Password);
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.RenewPassword, cut.Instance.Step));
+        WaitForButton(cut, "ButtonText.ChangePassword");
         var change = cut.FindComponent<ChangePassword>();
         var inputs = change.FindAll("input");
         inputs[0].Change(Password);
         inputs[1].Change("weak");
         change.FindAll("input")[2].Change("weak");
         change.FindAll("input")[2].Blur();
-        cut.WaitForAssertion(() => Assert.NotEmpty(cut.Instance.ChangePasswordErrorsList));
+        cut.WaitForAssertion(() => Assert.NotEmpty(change.FindAll("li.mud-error-text")));
         Assert.False(change.Instance.Model.IsNewPasswordValid);
-        Assert.NotEmpty(change.FindAll("li.mud-error-text"));
 
         change.FindAll("input")[1].Change("Renewed123");
         change.FindAll("input")[2].Change("Renewed123");
         change.FindAll("input")[2].Blur();
-        cut.WaitForAssertion(() => Assert.True(change.Instance.Model.IsNewPasswordValid));
+        cut.WaitForAssertion(() => Assert.False(Button(cut, "ButtonText.ChangePassword").HasAttribute("disabled")));
         Button(cut, "ButtonText.ChangePassword").Click();
 
         cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
@@ -145,7 +143,7 @@ public class LoginContainerTests : IdentityTestContext
     {
         var cut = RenderLogin();
         LogInWithEmail(cut, "marko@example.com", Password);
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.RenewPassword, cut.Instance.Step));
+        WaitForButton(cut, "ButtonText.ChangePassword");
         await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
         var request = new Domain.Models.Authorization.ChangePasswordRequest { CurrentPassword = Password, NewPassword = "Renewed123", ConfirmNewPassword = "Renewed123" };
 
@@ -159,10 +157,8 @@ public class LoginContainerTests : IdentityTestContext
     public void Forgot_password_sends_a_link_for_an_email_nothing_for_a_blank_one_and_back_returns()
     {
         var cut = RenderLogin();
-        Button(cut, "ButtonText.ForgotPassword").Click();
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.ForgotPassword, cut.Instance.Step));
-
-        Button(cut, "ButtonText.Reset").Click();
+        WaitForButton(cut, "ButtonText.ForgotPassword").Click();
+        WaitForButton(cut, "ButtonText.Reset").Click();
         Assert.True(cut.FindComponent<ForgotPassword>().Instance.ShowInput);
         Assert.DoesNotContain(SentRequests, request => request.RequestUri!.AbsolutePath.EndsWith("send-password-reset-link"));
 
@@ -172,6 +168,6 @@ public class LoginContainerTests : IdentityTestContext
         cut.WaitForAssertion(() => Assert.Contains(ServerLog, line => line.Contains("marko@example.com") && line.Contains("?token=")));
 
         Button(cut, "ButtonText.Back").Click();
-        cut.WaitForAssertion(() => Assert.Equal(LoginContainerStep.Email, cut.Instance.Step));
+        WaitForButton(cut, "ButtonText.ForgotPassword");
     }
 }
