@@ -3,6 +3,7 @@ using Blazored.Modal;
 using DalleRio.Application.Authorization;
 using DalleRio.Application.Client.Authorization;
 using DalleRio.Identity.Components.Login;
+using DalleRio.Identity.Components.Login.Services;
 using Microsoft.AspNetCore.Components.Authorization;
 using MudBlazor.Services;
 
@@ -21,6 +22,9 @@ namespace DalleRio.Identity.Example
             services.AddBlazoredModal();
             services.AddLocalization();
             services.AddBindings(typeof(IReferenceTokenService).Assembly, typeof(LoginContainer).Assembly);
+            // A singleton would be shared by every user's circuit on this server; each circuit
+            // gets its own bridge to its own login prompt.
+            services.AddScoped<IIdentityModalBridge, IdentityModalBridge>();
             services.AddScoped<CustomAuthenticationStateProvider>();
             services.AddScoped<AuthenticationStateProvider>(provider => provider.GetRequiredService<CustomAuthenticationStateProvider>());
             services.AddScoped<ICurrentClaimsPrincipal>(provider => provider.GetRequiredService<CustomAuthenticationStateProvider>());

@@ -18,7 +18,7 @@ namespace DalleRio.Application.Client.Authorization
 
         public override async Task<AuthenticationState> GetAuthenticationStateAsync()
         {
-            ClaimsPrincipal = null;
+            ApplicationClaimsPrincipal claimsPrincipal = null;
             var referenceToken = await referenceTokenService.GetReferenceTokenAsync();
             if (referenceToken.IsNotNull() && referenceToken.Validate().IsValid)
             {
@@ -26,11 +26,12 @@ namespace DalleRio.Application.Client.Authorization
                 if (response.IsSuccessStatusCode)
                 {
                     var claims = await response.Content.ReadFromJsonAsync<List<ApplicationClaim>>();
-                    ClaimsPrincipal = new ApplicationClaimsPrincipal(new ClaimsIdentity(claims.Select(claim => new Claim(claim.Type, claim.Value)), "ReferenceToken"));
+                    claimsPrincipal = new ApplicationClaimsPrincipal(new ClaimsIdentity(claims.Select(claim => new Claim(claim.Type, claim.Value)), "ReferenceToken"));
                 }
             }
 
-            return new AuthenticationState(ClaimsPrincipal ?? new ClaimsPrincipal(new ClaimsIdentity()));
+            ClaimsPrincipal = claimsPrincipal;
+            return new AuthenticationState(claimsPrincipal ?? new ClaimsPrincipal(new ClaimsIdentity()));
         }
 
         public new Task NotifyAuthenticationStateChanged(Task<AuthenticationState> task)
