@@ -1,3 +1,4 @@
+using DalleRio.Identity.Components.Login;
 using DalleRio.Identity.Example;
 using DalleRio.Identity.Example.Components;
 
@@ -12,6 +13,6 @@ var app = builder.Build();
 
 app.UseAntiforgery();
 app.MapStaticAssets();
-app.MapRazorComponents<App>().AddInteractiveServerRenderMode();
+app.MapRazorComponents<App>().AddInteractiveServerRenderMode().AddAdditionalAssemblies(typeof(LoginContainer).Assembly);
 
 app.Run();

@@ -36,6 +36,8 @@ public class LoginContainerTests : IdentityTestContext
         Assert.True(WaitForButton(cut, "ButtonText.Login").HasAttribute("disabled"));
         Assert.Equal(LoginContainerStep.Email, cut.Instance.Step);
         Assert.DoesNotContain("ButtonText.Pin", cut.Markup);
+        // The login button is a submit button: the form takes the submit from the browser.
+        Assert.True(cut.Find("form").HasAttribute("blazor:onsubmit"));
 
         LogInWithEmail(cut, "lea@example.com", "wrong");
         cut.WaitForAssertion(() => Assert.Contains("InfoText.InvalidLogin", cut.Markup));
