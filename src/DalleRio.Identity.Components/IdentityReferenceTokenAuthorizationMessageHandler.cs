@@ -1,6 +1,7 @@
 using DalleRio.Application.Authorization;
 using DalleRio.Application.Client.Authorization;
 using DalleRio.Application.Clients;
+using DalleRio.Identity.Components;
 using Microsoft.AspNetCore.Components;
 
 namespace DalleRio
@@ -16,7 +17,11 @@ namespace DalleRio
         {
             "/auth/email",
             "/auth/pin",
-            "/me/actions/refresh-token"
+            "/me/actions/refresh-token",
+            ApiPaths.PinToken,
+            ApiPaths.EmailLoginExecute,
+            ApiPaths.ResetPassword,
+            ApiPaths.ChangePassword
         };
         /// <summary>
         /// The unauthorized handler passed in is wrapped, so responses from the claims endpoint

@@ -1,5 +1,7 @@
 using System.Text.RegularExpressions;
 using Bunit;
+using DalleRio.Application.Authorization;
+using DalleRio.Application.Client.Authorization;
 using DalleRio.Identity.Clients;
 using DalleRio.Identity.Components.Login;
 using DalleRio.Identity.Components.Mud.Pin;
@@ -51,6 +53,22 @@ public class PasswordPagesTests : IdentityTestContext
         Button(cut, "LogIn").Click();
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
         Assert.Equal(Lea, (await StoredTokenAsync()).UserId);
+    }
+
+    [Fact]
+    public async Task The_pin_pages_send_no_reference_token_so_a_run_out_one_asks_for_no_login()
+    {
+        RenderProviders();
+        await Service<IReferenceTokenService>().SetReferenceTokenAsync(new ApplicationReferenceToken { Token = "old", RefreshToken = "old", UserId = Lea, ExpiresAt = DateTimeOffset.UtcNow.AddMinutes(-1) });
+        var cut = RenderPageAfterPin<EmailLoginPage>();
+        WaitForButton(cut, "LogIn");
+
+        cut.FindAll("input")[0].Input("lea@example.com");
+        cut.FindAll("input")[1].Input(Password);
+        Button(cut, "LogIn").Click();
+
+        cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
+        Assert.All(SentRequests.Where(request => request.RequestUri!.AbsolutePath is ApiPaths.PinToken or ApiPaths.EmailLoginExecute), request => Assert.Null(request.Headers.Authorization));
     }
 
     [Fact]
