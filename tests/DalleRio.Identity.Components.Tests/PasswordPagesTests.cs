@@ -68,7 +68,8 @@ public class PasswordPagesTests : IdentityTestContext
         Button(cut, "LogIn").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
-        Assert.All(SentRequests.Where(request => request.RequestUri!.AbsolutePath is ApiPaths.PinToken or ApiPaths.EmailLoginExecute), request => Assert.Null(request.Headers.Authorization));
+        lock (SentRequests)
+            Assert.All(SentRequests.Where(request => request.RequestUri!.AbsolutePath is ApiPaths.PinToken or ApiPaths.EmailLoginExecute), request => Assert.Null(request.Headers.Authorization));
     }
 
     [Fact]
