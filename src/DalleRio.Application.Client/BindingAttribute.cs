@@ -1,4 +1,3 @@
-using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace DalleRio
@@ -8,29 +7,15 @@ namespace DalleRio
     /// under <see cref="ServiceType"/> with <see cref="Lifetime"/>.
     /// </summary>
     [AttributeUsage(AttributeTargets.Class)]
-    public class BindingAttribute(Type serviceType) : Attribute
+    public class BindingAttribute : Attribute
     {
-        public Type ServiceType { get; } = serviceType;
+        public BindingAttribute(Type serviceType)
+        {
+            ServiceType = serviceType;
+        }
+
+        public Type ServiceType { get; }
 
         public ServiceLifetime Lifetime { get; set; } = ServiceLifetime.Transient;
-    }
-
-    public static class BindingServiceCollectionExtensions
-    {
-        /// <summary>
-        /// Registers every class of the given assemblies that carries a <see cref="BindingAttribute"/>.
-        /// </summary>
-        public static IServiceCollection AddBindings(this IServiceCollection services, params Assembly[] assemblies)
-        {
-            foreach (var type in assemblies.SelectMany(assembly => assembly.GetTypes()))
-            {
-                foreach (var binding in type.GetCustomAttributes<BindingAttribute>())
-                {
-                    services.Add(new ServiceDescriptor(binding.ServiceType, type, binding.Lifetime));
-                }
-            }
-
-            return services;
-        }
     }
 }

@@ -13,6 +13,4 @@ namespace DalleRio.Application.Authorization
 
         public ReferenceTokenValidationResult Validate() => new(ExpiresAt > DateTimeOffset.UtcNow);
     }
-
-    public record ReferenceTokenValidationResult(bool IsValid);
 }

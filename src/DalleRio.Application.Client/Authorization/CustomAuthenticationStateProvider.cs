@@ -10,19 +10,28 @@ namespace DalleRio.Application.Client.Authorization
     /// Anonymous while no valid token is stored, so nothing here waits on a login prompt; else the
     /// user whose claims /me/claims returns. Also answers as the current claims principal.
     /// </summary>
-    public class CustomAuthenticationStateProvider(IReferenceTokenService referenceTokenService, HttpClient httpClient) : AuthenticationStateProvider, ICurrentClaimsPrincipal
+    public class CustomAuthenticationStateProvider : AuthenticationStateProvider, ICurrentClaimsPrincipal
     {
         public const string ClaimsPath = "/me/claims";
+
+        private readonly IReferenceTokenService _referenceTokenService;
+        private readonly HttpClient _httpClient;
+
+        public CustomAuthenticationStateProvider(IReferenceTokenService referenceTokenService, HttpClient httpClient)
+        {
+            _referenceTokenService = referenceTokenService;
+            _httpClient = httpClient;
+        }
 
         public ApplicationClaimsPrincipal ClaimsPrincipal { get; private set; }
 
         public override async Task<AuthenticationState> GetAuthenticationStateAsync()
         {
             ApplicationClaimsPrincipal claimsPrincipal = null;
-            var referenceToken = await referenceTokenService.GetReferenceTokenAsync();
+            var referenceToken = await _referenceTokenService.GetReferenceTokenAsync();
             if (referenceToken.IsNotNull() && referenceToken.Validate().IsValid)
             {
-                var response = await httpClient.GetAsync(ClaimsPath);
+                var response = await _httpClient.GetAsync(ClaimsPath);
                 if (response.IsSuccessStatusCode)
                 {
                     var claims = await response.Content.ReadFromJsonAsync<List<ApplicationClaim>>();

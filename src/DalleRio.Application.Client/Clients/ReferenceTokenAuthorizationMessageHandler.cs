@@ -5,37 +5,42 @@ using DalleRio.Application.Client.Authorization;
 namespace DalleRio.Application.Clients
 {
     /// <summary>
-    /// Adds headers that every request carries.
-    /// </summary>
-    public interface IDefaultHeaderProvider
-    {
-        void AddHeaders(HttpRequestHeaders headers);
-    }
-
-    /// <summary>
     /// Sends the stored reference token with each request that should carry it. An expired token
     /// is refreshed, or else handed to the unauthorized handler, and the request goes on with the
     /// token that comes back. A 401 answer goes to the unauthorized handler.
     /// </summary>
-    public class ReferenceTokenAuthorizationMessageHandler(IEnumerable<IDefaultHeaderProvider> headerProviders, IRefreshReferenceTokenService refreshReferenceTokenService, IReferenceTokenService referenceTokenService, IUnauthorizedRequestHandler unauthorizedRequestHandler) : DelegatingHandler
+    public class ReferenceTokenAuthorizationMessageHandler : DelegatingHandler
     {
         public const string Scheme = "Bearer";
+
+        private readonly IEnumerable<IDefaultHeaderProvider> _headerProviders;
+        private readonly IRefreshReferenceTokenService _refreshReferenceTokenService;
+        private readonly IReferenceTokenService _referenceTokenService;
+        private readonly IUnauthorizedRequestHandler _unauthorizedRequestHandler;
+
+        public ReferenceTokenAuthorizationMessageHandler(IEnumerable<IDefaultHeaderProvider> headerProviders, IRefreshReferenceTokenService refreshReferenceTokenService, IReferenceTokenService referenceTokenService, IUnauthorizedRequestHandler unauthorizedRequestHandler)
+        {
+            _headerProviders = headerProviders;
+            _refreshReferenceTokenService = refreshReferenceTokenService;
+            _referenceTokenService = referenceTokenService;
+            _unauthorizedRequestHandler = unauthorizedRequestHandler;
+        }
 
         protected virtual bool ShouldAttachReferenceToken(HttpRequestMessage request) => true;
 
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            foreach (var headerProvider in headerProviders)
+            foreach (var headerProvider in _headerProviders)
                 headerProvider.AddHeaders(request.Headers);
 
             if (ShouldAttachReferenceToken(request))
             {
-                var referenceToken = await referenceTokenService.GetReferenceTokenAsync();
+                var referenceToken = await _referenceTokenService.GetReferenceTokenAsync();
                 var validationResult = referenceToken?.Validate();
                 if (validationResult is { IsValid: false })
                 {
-                    referenceToken = await refreshReferenceTokenService.RefreshReferenceTokenAsync(referenceToken)
-                                     ?? await unauthorizedRequestHandler.HandleInvalidReferenceToken(validationResult);
+                    referenceToken = await _refreshReferenceTokenService.RefreshReferenceTokenAsync(referenceToken)
+                                     ?? await _unauthorizedRequestHandler.HandleInvalidReferenceToken(validationResult);
                 }
 
                 if (referenceToken.IsNotNull())
@@ -44,7 +49,7 @@ namespace DalleRio.Application.Clients
 
             var response = await base.SendAsync(request, cancellationToken);
             return response.StatusCode == HttpStatusCode.Unauthorized
-                ? await unauthorizedRequestHandler.HandleUnauthorizedRequest(response)
+                ? await _unauthorizedRequestHandler.HandleUnauthorizedRequest(response)
                 : response;
         }
     }

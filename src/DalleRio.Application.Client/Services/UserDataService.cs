@@ -3,46 +3,26 @@ using Microsoft.Extensions.DependencyInjection;
 
 namespace DalleRio.Application.Client.Services
 {
-    /// <summary>
-    /// What this browser remembers for a user: the store chosen last and the default store.
-    /// </summary>
-    public class UserData
-    {
-        public Guid? DefaultStoreId { get; set; }
-        public Guid? SelectedStoreId { get; set; }
-    }
-
-    public interface IUserDataService
-    {
-        /// <summary>
-        /// The user's data, empty when nothing is stored for the user yet.
-        /// </summary>
-        Task<UserData> GetUserDataAsync(Guid userId);
-
-        Task SetUserDataAsync(Guid userId, UserData userData);
-    }
-
     [Binding(typeof(IUserDataService), Lifetime = ServiceLifetime.Scoped)]
-    public class UserDataService(ILocalStorageService localStorageService) : IUserDataService
+    public class UserDataService : IUserDataService
     {
+        private readonly ILocalStorageService _localStorageService;
+
+        public UserDataService(ILocalStorageService localStorageService)
+        {
+            _localStorageService = localStorageService;
+        }
+
         public async Task<UserData> GetUserDataAsync(Guid userId)
         {
-            return await localStorageService.GetItemAsync<UserData>(Key(userId)) ?? new UserData();
+            return await _localStorageService.GetItemAsync<UserData>(Key(userId)) ?? new UserData();
         }
 
         public async Task SetUserDataAsync(Guid userId, UserData userData)
         {
-            await localStorageService.SetItemAsync(Key(userId), userData);
+            await _localStorageService.SetItemAsync(Key(userId), userData);
         }
 
         private static string Key(Guid userId) => $"userData:{userId}";
-    }
-
-    public interface IVerifyWithPinService
-    {
-        /// <summary>
-        /// Asks the signed-in user for the PIN; true once it is right, false when cancelled.
-        /// </summary>
-        Task<bool> VerifyAsync();
     }
 }

@@ -3,13 +3,6 @@ using MudComponentBase = DalleRio.Application.Client.Components.Mud.MudComponent
 
 namespace DalleRio.Identity.Components.Login
 {
-    public enum PasswordType
-    {
-        OldPassword,
-        NewPassword,
-        ConfirmationPassword
-    }
-
     /// <summary>
     /// The password fields of ChangePassword and ResetPassword, each shown or hidden on its own.
     /// </summary>

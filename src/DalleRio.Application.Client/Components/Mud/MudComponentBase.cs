@@ -1,5 +1,3 @@
-using System.Linq.Expressions;
-using System.Reflection;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
@@ -15,33 +13,5 @@ namespace DalleRio.Application.Client.Components.Mud
         [Inject] public ISnackbar Snackbar { get; set; }
 
         public Task StateHasChangedAsync() => InvokeAsync(StateHasChanged);
-    }
-
-    public static class DialogServiceExtensions
-    {
-        public static DialogBuilder<TComponent> ForComponent<TComponent>(this IDialogService dialogService) where TComponent : IComponent
-        {
-            return new DialogBuilder<TComponent>(dialogService);
-        }
-    }
-
-    public class DialogBuilder<TComponent>(IDialogService dialogService) where TComponent : IComponent
-    {
-        private readonly DialogOptions _options = new();
-
-        public DialogBuilder<TComponent> WithOption<TValue>(Expression<Func<DialogOptions, TValue>> option, TValue value)
-        {
-            ((PropertyInfo)((MemberExpression)option.Body).Member).SetValue(_options, value);
-            return this;
-        }
-
-        /// <summary>
-        /// Shows the dialog and waits for it to close.
-        /// </summary>
-        public async Task<DialogResult> ShowAsync()
-        {
-            var dialog = await dialogService.ShowAsync<TComponent>(null, _options);
-            return await dialog.Result;
-        }
     }
 }

@@ -7,9 +7,4 @@ namespace DalleRio.Identity.Components.Mud.Pin
     {
         public PinToken PinToken { get; set; }
     }
-
-    public class PinToken
-    {
-        public string Token { get; set; }
-    }
 }

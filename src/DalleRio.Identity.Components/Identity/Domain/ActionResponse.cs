@@ -1,0 +1,7 @@
+namespace DalleRio.Identity.Domain.Models.Authorization
+{
+    public class ActionResponse
+    {
+        public bool Success { get; set; }
+    }
+}

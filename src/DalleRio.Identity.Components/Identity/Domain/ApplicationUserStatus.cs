@@ -1,0 +1,8 @@
+namespace DalleRio.Identity.Domain
+{
+    public enum ApplicationUserStatus
+    {
+        PasswordValid,
+        MustRenewPassword
+    }
+}

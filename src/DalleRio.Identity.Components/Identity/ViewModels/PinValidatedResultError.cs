@@ -1,0 +1,7 @@
+namespace DalleRio.Identity.ViewModels
+{
+    public class PinValidatedResultError
+    {
+        public string Message { get; set; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace DalleRio.Identity.ViewModels
+{
+    public class ResetPasswordResult : PinValidatedResult;
+}

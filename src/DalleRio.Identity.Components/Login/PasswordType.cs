@@ -1,0 +1,9 @@
+namespace DalleRio.Identity.Components.Login
+{
+    public enum PasswordType
+    {
+        OldPassword,
+        NewPassword,
+        ConfirmationPassword
+    }
+}
