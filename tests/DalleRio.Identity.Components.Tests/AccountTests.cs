@@ -29,17 +29,17 @@ public class AccountTests : IdentityTestContext
         var verification = Service<IVerifyWithPinService>().VerifyAsync();
         dialogs.WaitForAssertion(() => dialogs.FindComponent<VerifyWithPinPrompt>());
         TypePin(dialogs, "9999");
-        Button(dialogs, "Btn.Confirm").Click();
+        Button(dialogs, "Confirm").Click();
         dialogs.WaitForAssertion(() => Assert.True(dialogs.FindComponent<VerifyWithPinPrompt>().Instance.InvalidPINVerifyAttempt));
-        Assert.Contains(Service<ISnackbar>().ShownSnackbars, snackbar => snackbar.Message.Contains("IncorrectPinMsg"));
+        Assert.Contains(Service<ISnackbar>().ShownSnackbars, snackbar => snackbar.Message.Contains("Wrong PIN."));
         Assert.False(verification.IsCompleted);
 
         TypePin(dialogs, "C");
         TypePin(dialogs, "1357");
-        Button(dialogs, "Btn.Confirm").Click();
+        Button(dialogs, "Confirm").Click();
 
         Assert.True(await verification);
-        Assert.Contains(Service<ISnackbar>().ShownSnackbars, snackbar => snackbar.Message.Contains("CorrectPinMsg"));
+        Assert.Contains(Service<ISnackbar>().ShownSnackbars, snackbar => snackbar.Message.Contains("PIN confirmed."));
     }
 
     [Fact]
@@ -49,7 +49,7 @@ public class AccountTests : IdentityTestContext
         var (dialogs, _) = RenderProviders();
 
         var verification = Service<IVerifyWithPinService>().VerifyAsync();
-        dialogs.WaitForAssertion(() => Button(dialogs, "Btn.Cancel").Click());
+        dialogs.WaitForAssertion(() => Button(dialogs, "Cancel").Click());
 
         Assert.False(await verification);
     }

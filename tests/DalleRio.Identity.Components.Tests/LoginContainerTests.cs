@@ -26,21 +26,21 @@ public class LoginContainerTests : IdentityTestContext
     {
         cut.FindAll("input")[0].Change(email);
         cut.FindAll("input")[1].Input(password);
-        Button(cut, "ButtonText.Login").Click();
+        Button(cut, "Log in").Click();
     }
 
     [Fact]
     public async Task Email_login_stores_the_token_and_signs_in_and_wrong_credentials_show_the_notice()
     {
         var cut = RenderLogin();
-        Assert.True(WaitForButton(cut, "ButtonText.Login").HasAttribute("disabled"));
+        Assert.True(WaitForButton(cut, "Log in").HasAttribute("disabled"));
         Assert.Equal(LoginContainerStep.Email, cut.Instance.Step);
-        Assert.DoesNotContain("ButtonText.Pin", cut.Markup);
+        Assert.DoesNotContain("PIN", cut.Markup);
         // The login button is a submit button: the form takes the submit from the browser.
         Assert.True(cut.Find("form").HasAttribute("blazor:onsubmit"));
 
         LogInWithEmail(cut, "lea@example.com", "wrong");
-        cut.WaitForAssertion(() => Assert.Contains("InfoText.InvalidLogin", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains("Wrong e-mail or password.", cut.Markup));
         Assert.Equal(0, _validLogins);
 
         LogInWithEmail(cut, "lea@example.com", Password);
@@ -72,7 +72,7 @@ public class LoginContainerTests : IdentityTestContext
         Service<IEventService>().Published += (_, payload) => published.Add(payload);
         var cut = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
         LogInWithEmail(cut, "anna@example.com", Password);
-        var continueButton = WaitForButton(cut, "ButtonText.Continue");
+        var continueButton = WaitForButton(cut, "Continue");
         var ilidza = cut.Instance.User.Stores.Single(store => store.Name == "Ilidža").Id;
 
         await cut.InvokeAsync(() => cut.Instance.SelectedStoreId = ilidza);
@@ -86,7 +86,7 @@ public class LoginContainerTests : IdentityTestContext
 
         await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
         var next = RenderLogin(mustChooseStore: true, organisationId: SarajevoRetail);
-        WaitForButton(next, "ButtonText.Email").Click();
+        WaitForButton(next, "E-mail").Click();
         LogInWithEmail(next, "anna@example.com", Password);
         next.WaitForAssertion(() => Assert.Equal(2, _validLogins));
         Assert.NotEqual(LoginContainerStep.SelectStore, next.Instance.Step);
@@ -97,17 +97,17 @@ public class LoginContainerTests : IdentityTestContext
     {
         await Service<IIdentityService>().SetFirstTimeLoginTokenAsync("client");
         var cut = RenderLogin();
-        WaitForButton(cut, "ButtonText.Email");
+        WaitForButton(cut, "E-mail");
         Assert.Equal(LoginContainerStep.Pin, cut.Instance.Step);
 
         TypePin(cut, "9999");
-        Button(cut, "ButtonText.Login").Click();
+        Button(cut, "Log in").Click();
         cut.WaitForAssertion(() => Assert.True(cut.Instance.InvalidPINLoginAttempt));
-        WaitForButton(cut, "ButtonText.LoginWithEmail").Click();
-        WaitForButton(cut, "ButtonText.ForgotPassword");
+        WaitForButton(cut, "Use e-mail instead").Click();
+        WaitForButton(cut, "Forgot password?");
         Assert.Equal(LoginContainerStep.Email, cut.Instance.Step);
 
-        Button(cut, "ButtonText.Pin").Click();
+        Button(cut, "PIN").Click();
         TypePin(cut, "1357");
         cut.FindComponent<PinLogin>().Find("input").KeyDown(new Microsoft.AspNetCore.Components.Web.KeyboardEventArgs { Key = "Enter" });
         cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
@@ -119,7 +119,7 @@ public class LoginContainerTests : IdentityTestContext
     {
         var cut = RenderLogin();
         LogInWithEmail(cut, "marko@example.com", Password);
-        WaitForButton(cut, "ButtonText.ChangePassword");
+        WaitForButton(cut, "Change password");
         var change = cut.FindComponent<ChangePassword>();
         var inputs = change.FindAll("input");
         inputs[0].Change(Password);
@@ -132,8 +132,8 @@ public class LoginContainerTests : IdentityTestContext
         change.FindAll("input")[1].Change("Renewed123");
         change.FindAll("input")[2].Change("Renewed123");
         change.FindAll("input")[2].Blur();
-        cut.WaitForAssertion(() => Assert.False(Button(cut, "ButtonText.ChangePassword").HasAttribute("disabled")));
-        Button(cut, "ButtonText.ChangePassword").Click();
+        cut.WaitForAssertion(() => Assert.False(Button(cut, "Change password").HasAttribute("disabled")));
+        Button(cut, "Change password").Click();
 
         cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
         Assert.Equal(Marko, (await StoredTokenAsync()).UserId);
@@ -145,7 +145,7 @@ public class LoginContainerTests : IdentityTestContext
     {
         var cut = RenderLogin();
         LogInWithEmail(cut, "marko@example.com", Password);
-        WaitForButton(cut, "ButtonText.ChangePassword");
+        WaitForButton(cut, "Change password");
         await Service<IReferenceTokenService>().SetReferenceTokenAsync(null);
         var request = new Domain.Models.Authorization.ChangePasswordRequest { CurrentPassword = Password, NewPassword = "Renewed123", ConfirmNewPassword = "Renewed123" };
 
@@ -159,17 +159,17 @@ public class LoginContainerTests : IdentityTestContext
     public void Forgot_password_sends_a_link_for_an_email_nothing_for_a_blank_one_and_back_returns()
     {
         var cut = RenderLogin();
-        WaitForButton(cut, "ButtonText.ForgotPassword").Click();
-        WaitForButton(cut, "ButtonText.Reset").Click();
+        WaitForButton(cut, "Forgot password?").Click();
+        WaitForButton(cut, "Reset password").Click();
         Assert.True(cut.FindComponent<ForgotPassword>().Instance.ShowInput);
         Assert.DoesNotContain(SentRequests, request => request.RequestUri!.AbsolutePath.EndsWith("send-password-reset-link"));
 
         cut.Find("input").Change("marko@example.com");
-        Button(cut, "ButtonText.Reset").Click();
-        cut.WaitForAssertion(() => Assert.Contains("Step.Titles.Thanks", cut.Markup));
+        Button(cut, "Reset password").Click();
+        cut.WaitForAssertion(() => Assert.Contains("Thank you", cut.Markup));
         cut.WaitForAssertion(() => Assert.Contains(ServerLog, line => line.Contains("marko@example.com") && line.Contains("?token=")));
 
-        Button(cut, "ButtonText.Back").Click();
-        WaitForButton(cut, "ButtonText.ForgotPassword");
+        Button(cut, "Back").Click();
+        WaitForButton(cut, "Forgot password?");
     }
 }

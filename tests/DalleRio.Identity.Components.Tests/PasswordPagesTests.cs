@@ -23,7 +23,7 @@ public class PasswordPagesTests : IdentityTestContext
             builder.CloseComponent();
         }));
         TypePin(cut, pin);
-        Button(cut, "ButtonText.Login").Click();
+        Button(cut, "Log in").Click();
         return cut;
     }
 
@@ -36,21 +36,21 @@ public class PasswordPagesTests : IdentityTestContext
         var (dialogs, _) = RenderProviders();
         Service<NavigationManager>().NavigateTo("/emaillogin");
         var cut = RenderPageAfterPin<EmailLoginPage>("9999");
-        cut.WaitForAssertion(() => Assert.Contains("EmailPinValidationLayout.InvalidPin", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains("Wrong PIN. Try again.", cut.Markup));
         TypePin(cut, "C1357");
-        Button(cut, "ButtonText.Login").Click();
-        WaitForButton(cut, "LogIn");
+        Button(cut, "Log in").Click();
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindComponents<PinLogin>()));
 
         cut.FindAll("input")[0].Input("lea");
-        cut.WaitForAssertion(() => Assert.Contains("Email.Invalid", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains("Enter a valid e-mail.", cut.Markup));
         cut.FindAll("input")[0].Input("lea@example.com");
         cut.FindAll("input")[1].Input("wrong");
-        Button(cut, "LogIn").Click();
+        Button(cut, "Log in").Click();
         dialogs.WaitForAssertion(() => Assert.NotEmpty(dialogs.FindAll("li.mud-error-text")));
         Button(dialogs, "OK").Click();
 
         cut.FindAll("input")[1].Input(Password);
-        Button(cut, "LogIn").Click();
+        Button(cut, "Log in").Click();
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
         Assert.Equal(Lea, (await StoredTokenAsync()).UserId);
     }
@@ -61,11 +61,11 @@ public class PasswordPagesTests : IdentityTestContext
         RenderProviders();
         await Service<IReferenceTokenService>().SetReferenceTokenAsync(new ApplicationReferenceToken { Token = "old", RefreshToken = "old", UserId = Lea, ExpiresAt = DateTimeOffset.UtcNow.AddMinutes(-1) });
         var cut = RenderPageAfterPin<EmailLoginPage>();
-        WaitForButton(cut, "LogIn");
+        cut.WaitForAssertion(() => Assert.Empty(cut.FindComponents<PinLogin>()));
 
         cut.FindAll("input")[0].Input("lea@example.com");
         cut.FindAll("input")[1].Input(Password);
-        Button(cut, "LogIn").Click();
+        Button(cut, "Log in").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
         lock (SentRequests)
@@ -83,7 +83,7 @@ public class PasswordPagesTests : IdentityTestContext
         cut.FindAll("input")[0].Input("lea@example.com");
         cut.FindAll("input")[1].Input("Reset12345");
         cut.FindAll("input")[2].Input("Reset1234");
-        cut.WaitForAssertion(() => Assert.Contains("PasswordConfirmation.Mismatch", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains("The passwords do not match.", cut.Markup));
         cut.FindAll("input")[2].Input("Reset12345");
         Button(cut, "Next").Click();
 
@@ -98,12 +98,12 @@ public class PasswordPagesTests : IdentityTestContext
         RenderProviders();
         Service<NavigationManager>().NavigateTo("/changepassword");
         var cut = RenderPageAfterPin<Pages.ChangePassword.ResetPasswordPage>();
-        WaitForButton(cut, "ChangePassword");
+        WaitForButton(cut, "Change password");
 
         cut.FindAll("input")[0].Input(Password);
         cut.FindAll("input")[1].Input("Changed123");
         cut.FindAll("input")[2].Input("Changed123");
-        Button(cut, "ChangePassword").Click();
+        Button(cut, "Change password").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/", Service<NavigationManager>().Uri));
         Assert.Equal(Lea, (await StoredTokenAsync()).UserId);
@@ -120,10 +120,10 @@ public class PasswordPagesTests : IdentityTestContext
         var cut = Render<ResetPassword>();
 
         cut.FindAll("input")[0].Change("short");
-        cut.WaitForAssertion(() => Assert.Contains("Validation.PasswordTooShort", cut.Markup));
+        cut.WaitForAssertion(() => Assert.Contains("at least 8 characters", cut.Markup));
         cut.FindAll("input")[0].Change("Reset12345");
         cut.FindAll("input")[1].Change("Reset12345");
-        Button(cut, "ButtonText.Reset").Click();
+        Button(cut, "Reset password").Click();
 
         cut.WaitForAssertion(() => Assert.Equal("http://localhost/account/login", Service<NavigationManager>().Uri));
         Assert.True(await CanSignInAsync("marko@example.com", "Reset12345"));

@@ -41,7 +41,7 @@ public class RulesTests : IdentityTestContext
         var cut = Render<PinLogin>(parameters => parameters.Add(pin => pin.OnLoginWithPin, request => sent.Add(request)));
         var enter = new KeyboardEventArgs { Key = "Enter" };
 
-        Assert.True(Button(cut, "ButtonText.Login").HasAttribute("disabled"));
+        Assert.True(Button(cut, "Log in").HasAttribute("disabled"));
         cut.Find("input").KeyDown(enter);
         TypePin(cut, "120");
         cut.FindComponents<MudBlazor.MudButton>().Single(button => button.Markup.Contains("mud-button-outlined-error")).Find("button").Click();

@@ -28,10 +28,10 @@ public class TokenHandlingTests : IdentityTestContext
         await modals.InvokeAsync(() => (first, second) = (Client.Me.GetClaimAsync(), Client.Me.GetClaimAsync()));
         modals.WaitForAssertion(() => Assert.Single(modals.FindComponents<LoginPrompt>()));
         var prompt = modals.FindComponent<LoginContainer>();
-        Assert.DoesNotContain("ButtonText.Pin", prompt.Markup);
+        Assert.DoesNotContain("PIN", prompt.Markup);
         prompt.FindAll("input")[0].Change("lea@example.com");
         prompt.FindAll("input")[1].Input(Password);
-        Button(prompt, "ButtonText.Login").Click();
+        Button(prompt, "Log in").Click();
 
         Assert.True((await first).Success);
         Assert.True((await second).Success);

@@ -1,6 +1,7 @@
 using DalleRio.Application.Client;
 using DalleRio.Application.Client.Components.Buttons;
 using DalleRio.Application.Client.Components.Utilities;
+using DalleRio.Application.Localization.Resources;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Routing;
 using Microsoft.AspNetCore.Components.Web;

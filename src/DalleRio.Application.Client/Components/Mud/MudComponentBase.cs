@@ -1,3 +1,4 @@
+using DalleRio.Application.Localization.Resources;
 using Microsoft.AspNetCore.Components;
 using Microsoft.Extensions.Localization;
 using MudBlazor;
@@ -9,7 +10,7 @@ namespace DalleRio.Application.Client.Components.Mud
     /// </summary>
     public class MudComponentBase : ComponentBase
     {
-        [Inject] public IStringLocalizer<MudComponentBase> L { get; set; }
+        [Inject] public IStringLocalizer<SharedResource> L { get; set; }
         [Inject] public ISnackbar Snackbar { get; set; }
 
         public Task StateHasChangedAsync() => InvokeAsync(StateHasChanged);
