@@ -12,11 +12,12 @@ public class LoginContainerTests : IdentityTestContext
 {
     private int _validLogins;
 
-    private IRenderedComponent<LoginContainer> RenderLogin(bool mustChooseStore = false, Guid? organisationId = null)
+    private IRenderedComponent<LoginContainer> RenderLogin(bool mustChooseStore = false, Guid? organisationId = null, bool canUsePinToLogin = true)
     {
         RenderProviders();
         return Render<LoginContainer>(parameters => parameters
             .Add(login => login.MustChooseStore, mustChooseStore)
+            .Add(login => login.CanUsePinToLogin, canUsePinToLogin)
             .Add(login => login.LogoutLink, "/account/logout")
             .Add(login => login.OrganisationId, () => organisationId)
             .Add(login => login.OnValidLogin, () => _validLogins++));
@@ -63,6 +64,17 @@ public class LoginContainerTests : IdentityTestContext
         cut.WaitForAssertion(() => Assert.Equal(1, _validLogins));
         Assert.Equal(AnnaMostar, (await StoredTokenAsync()).UserId);
         Assert.NotNull((await Service<IUserDataService>().GetUserDataAsync(AnnaMostar)).SelectedStoreId);
+    }
+
+    [Fact]
+    public void With_pin_login_off_as_in_the_login_prompt_the_organisation_and_store_steps_still_show()
+    {
+        var cut = RenderLogin(mustChooseStore: true, canUsePinToLogin: false);
+        LogInWithEmail(cut, "anna@example.com", Password);
+        WaitForButton(cut, "Sarajevo Retail").Click();
+
+        WaitForButton(cut, "Continue");
+        Assert.Equal(LoginContainerStep.SelectStore, cut.Instance.Step);
     }
 
     [Fact]

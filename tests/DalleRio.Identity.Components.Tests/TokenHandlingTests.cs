@@ -41,6 +41,22 @@ public class TokenHandlingTests : IdentityTestContext
     }
 
     [Fact]
+    public async Task Cancelling_the_login_prompt_answers_every_waiting_call_and_opens_no_other_prompt()
+    {
+        var (_, modals) = RenderProviders();
+        Render<IdentityPromptHandler>();
+        await Service<IReferenceTokenService>().SetReferenceTokenAsync(new ApplicationReferenceToken { Token = "old", RefreshToken = "old", UserId = Lea, ExpiresAt = DateTimeOffset.UtcNow.AddMinutes(-1) });
+
+        Task<ApiResult<List<ApplicationClaim>>>[] calls = null;
+        await modals.InvokeAsync(() => calls = [Client.Me.GetClaimAsync(), Client.Me.GetClaimAsync(), Client.Me.GetClaimAsync()]);
+        modals.WaitForAssertion(() => Assert.Single(modals.FindComponents<LoginPrompt>()));
+        modals.Find(".blazored-modal-close").Click();
+
+        Assert.All(await Task.WhenAll(calls).WaitAsync(TimeSpan.FromSeconds(5)), result => Assert.False(result.Success));
+        Assert.Empty(modals.FindComponents<LoginPrompt>());
+    }
+
+    [Fact]
     public async Task An_expired_token_is_refreshed_without_a_prompt()
     {
         await SignInAsync("lea@example.com");

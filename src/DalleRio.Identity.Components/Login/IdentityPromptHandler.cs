@@ -27,11 +27,12 @@ public class IdentityPromptHandler : ComponentBase
 
     private async Task HandleInvalidReferenceTokenModal()
     {
-        // When a prompt is already open, later calls wait for it to close before opening their
+        // When a prompt is already open, later calls wait for it to close and open none of their
         // own.
         if (Task.IsNotNull())
         {
             await Task;
+            return;
         }
 
         var modalParams = new ModalOptions{HideHeader = true, DisableBackgroundCancel = true, HideCloseButton = false};

@@ -219,9 +219,9 @@ public class LoginContainer : LoginContainerBase
 
                                     // The order of these branches matters. Loading wins over
                                     // everything. The PIN branch needs CanUsePinToLogin. When PIN
-                                    // login is off, the next branch catches every other step, so
-                                    // only ForgotPassword gets its own content there and the
-                                    // remaining steps show the e-mail form.
+                                    // login is off, the next branch also catches the Pin and
+                                    // ForgotPassword steps, so Pin shows the e-mail form there; the
+                                    // selection and password steps keep their own branches.
                                     if (Step == LoginContainerStep.Initializing)
                                     {
                                         stepContent.OpenComponent<MudProgressCircular>(95);
@@ -259,7 +259,7 @@ public class LoginContainer : LoginContainerBase
                                         }));
                                         stepContent.CloseComponent();
                                     }
-                                    else if (!CanUsePinToLogin || Step == LoginContainerStep.Email)
+                                    else if (Step == LoginContainerStep.Email || !CanUsePinToLogin && (Step == LoginContainerStep.Pin || Step == LoginContainerStep.ForgotPassword))
                                     {
                                         // This nested check is the only way ForgotPassword is
                                         // reached when CanUsePinToLogin is false or Step is Email.
