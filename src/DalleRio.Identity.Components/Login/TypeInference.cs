@@ -1,6 +1,6 @@
 // The helpers the razor compiler writes beside a compiled component for the generic components it
-// places (component plus attributes in the order the calls pass them). The *.2.razor.cs files,
-// PinLogin.2.razor.cs and ResetPassword.cs call them.
+// places (component plus attributes in the order the calls pass them). EmailLogin.cs,
+// ForgotPassword.cs, PinLogin.cs and ResetPassword.cs call them.
 #pragma warning disable ASP0006
 using System.Linq.Expressions;
 using DalleRio.Application.Client.Components.Mud.Form;
