@@ -97,7 +97,7 @@ public class PasswordPagesTests : IdentityTestContext
     {
         RenderProviders();
         Service<NavigationManager>().NavigateTo("/changepassword");
-        var cut = RenderPageAfterPin<Pages.ChangePassword.ResetPasswordPage>();
+        var cut = RenderPageAfterPin<ChangePasswordPage>();
         WaitForButton(cut, "Change password");
 
         cut.FindAll("input")[0].Input(Password);
