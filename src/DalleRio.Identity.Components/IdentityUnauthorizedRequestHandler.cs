@@ -19,14 +19,14 @@ namespace DalleRio
             return await _unauthorizedRequestHandler.HandleInvalidReferenceToken(validationResult);
         }
 
-        public async Task<HttpResponseMessage> HandleUnauthorizedRequest(HttpResponseMessage request)
+        public async Task<HttpResponseMessage> HandleUnauthorizedRequest(HttpResponseMessage httpResponseMessage)
         {
             // A 401 from /me/claims is returned as it is, so the inner handler never runs for it.
             // Every other unauthorized response goes to the wrapped handler.
-            if(request.RequestMessage!.RequestUri!.AbsolutePath != "/me/claims")
-                return await _unauthorizedRequestHandler.HandleUnauthorizedRequest(request);
+            if(httpResponseMessage.RequestMessage!.RequestUri!.AbsolutePath != "/me/claims")
+                return await _unauthorizedRequestHandler.HandleUnauthorizedRequest(httpResponseMessage);
 
-            return request;
+            return httpResponseMessage;
         }
     }
 }

@@ -14,7 +14,7 @@ namespace DalleRio.Identity.Components.Login;
 public class IdentityPromptHandler : ComponentBase
 {
     [Inject] IModalService ModalService { get; set; } = default!;
-    [Inject] private IIdentityModalBridge UnauthorizedRequestHandlerSubscription { get; set; }
+    [Inject] private IIdentityModalBridge IdentityModalBridge { get; set; }
 
     public Task<ModalResult> Task { get; private set; }
 
@@ -22,7 +22,7 @@ public class IdentityPromptHandler : ComponentBase
     {
         // The handler is reassigned on every parameter set, so the most recently rendered instance
         // owns the bridge.
-        UnauthorizedRequestHandlerSubscription.HandleInvalidReferenceToken = HandleInvalidReferenceTokenModal;
+        IdentityModalBridge.HandleInvalidReferenceToken = HandleInvalidReferenceTokenModal;
     }
 
     private async Task HandleInvalidReferenceTokenModal()

@@ -144,7 +144,7 @@ public class LoginContainer : LoginContainerBase
                                     }
                                     else
                                     {
-                                        // Every step without its own title, including Loading,
+                                        // Every step without its own title, including Initializing,
                                         // Pin, Email and both selection steps, shows the welcome
                                         // title.
                                         stepTitle.AddContent(65, L["DalleRio.Identity.Components.Login.Step.Titles.Welcome"].Value);
@@ -160,7 +160,7 @@ public class LoginContainer : LoginContainerBase
                                 {
                                     // The PIN/E-mail toggle appears only when PIN login is enabled
                                     // and the user has logged in before, and only on the two login
-                                    // steps. It stays hidden during Loading, password and
+                                    // steps. It stays hidden during Initializing, password and
                                     // selection steps.
                                     if (CanUsePinToLogin && HasLoggedInAtLeastOnce)
                                     {
@@ -217,7 +217,7 @@ public class LoginContainer : LoginContainerBase
                                         }
                                     }
 
-                                    // The order of these branches matters. Loading wins over
+                                    // The order of these branches matters. Initializing wins over
                                     // everything. The PIN branch needs CanUsePinToLogin. When PIN
                                     // login is off, the next branch also catches the Pin and
                                     // ForgotPassword steps, so Pin shows the e-mail form there; the

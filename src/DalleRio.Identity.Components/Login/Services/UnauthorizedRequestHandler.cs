@@ -19,11 +19,11 @@ namespace DalleRio.Identity.Components.Login.Services
         private readonly IReferenceTokenService _referenceTokenService;
         private readonly IIdentityModalBridge _identityModalBridge;
 
-        public UnauthorizedRequestHandler(NavigationManager navigationManager, IReferenceTokenService referenceTokenService, IIdentityModalBridge unauthorizedRequestHandlerSubscription)
+        public UnauthorizedRequestHandler(NavigationManager navigationManager, IReferenceTokenService referenceTokenService, IIdentityModalBridge identityModalBridge)
         {
             _navigationManager = navigationManager;
             _referenceTokenService = referenceTokenService;
-            _identityModalBridge = unauthorizedRequestHandlerSubscription;
+            _identityModalBridge = identityModalBridge;
         }
 
         public async Task<ApplicationReferenceToken> HandleInvalidReferenceToken(ReferenceTokenValidationResult validationResult)

@@ -8,10 +8,10 @@ namespace DalleRio.Identity.Components.Login.Services
     [Binding(typeof(IVerifyWithPinService))]
     public class VerifyWithPinService : IVerifyWithPinService
     {
-        private readonly IDialogService _modalService;
-        public VerifyWithPinService(IDialogService modalService)
+        private readonly IDialogService _dialogService;
+        public VerifyWithPinService(IDialogService dialogService)
         {
-            _modalService = modalService;
+            _dialogService = dialogService;
         }
         
         /// <summary>
@@ -19,9 +19,9 @@ namespace DalleRio.Identity.Components.Login.Services
         /// </summary>
         public async Task<bool> VerifyAsync()
         {
-            var dialog = await VerifyWithPinPromptBase.ShowDialogAsync(_modalService);
+            var result = await VerifyWithPinPromptBase.ShowDialogAsync(_dialogService);
 
-            return !dialog.Canceled;
+            return !result.Canceled;
         }
     }
 }
