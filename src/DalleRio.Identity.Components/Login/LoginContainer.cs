@@ -176,7 +176,7 @@ public class LoginContainer : LoginContainerBase
                                                 // The filled variant marks the active tab. The other
                                                 // one is outlined.
                                                 item.AddAttribute(78, "Variant", Step == LoginContainerStep.Pin ? Variant.Filled : Variant.Outlined);
-                                                item.AddAttribute(79, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Action)(() =>
+                                                item.AddAttribute(79, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () =>
                                                 {
                                                     Step = LoginContainerStep.Pin;
                                                     // Clears the PIN error flag so a failed PIN attempt
@@ -184,7 +184,7 @@ public class LoginContainer : LoginContainerBase
                                                     // PIN tab. The e-mail tab does not reset
                                                     // InvalidLoginAttempt.
                                                     InvalidPINLoginAttempt = false;
-                                                })));
+                                                }));
                                                 item.AddAttribute(80, "ButtonType", ButtonType.Button);
                                                 item.AddAttribute(81, "ChildContent", (RenderFragment)(buttonContent =>
                                                 {
@@ -202,10 +202,10 @@ public class LoginContainer : LoginContainerBase
                                                 item.AddAttribute(88, "FullWidth", true);
                                                 item.AddAttribute(89, "Color", Color.Info);
                                                 item.AddAttribute(90, "Variant", Step == LoginContainerStep.Email ? Variant.Filled : Variant.Outlined);
-                                                item.AddAttribute(91, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Action)(() =>
+                                                item.AddAttribute(91, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, () =>
                                                 {
                                                     Step = LoginContainerStep.Email;
-                                                })));
+                                                }));
                                                 item.AddAttribute(92, "ButtonType", ButtonType.Button);
                                                 item.AddAttribute(93, "ChildContent", (RenderFragment)(buttonContent =>
                                                 {
@@ -234,13 +234,13 @@ public class LoginContainer : LoginContainerBase
                                         stepContent.OpenComponent<PinLogin>(98);
                                         // The PIN form sends its request to
                                         // HandleLoginWithPinAsync, which decides the next step.
-                                        stepContent.AddAttribute(99, "OnLoginWithPin", EventCallback.Factory.Create<PinLoginRequest>(this, (Func<PinLoginRequest, Task>)HandleLoginWithPinAsync));
+                                        stepContent.AddAttribute(99, "OnLoginWithPin", EventCallback.Factory.Create<PinLoginRequest>(this, HandleLoginWithPinAsync));
                                         stepContent.AddAttribute(100, "HasInvalidLoginAttempt", InvalidPINLoginAttempt);
                                         // The assignment expression sets Step and wraps the new
                                         // value in a completed Task, so the lambda fits
                                         // Func<Task>. The EventCallback re-renders this component
                                         // after it runs.
-                                        stepContent.AddAttribute(101, "ForgetPasswordEvent", EventCallback.Factory.Create(this, (Func<Task>)(() => Task.FromResult(Step = LoginContainerStep.ForgotPassword))));
+                                        stepContent.AddAttribute(101, "ForgetPasswordEvent", EventCallback.Factory.Create(this, () => Task.FromResult(Step = LoginContainerStep.ForgotPassword)));
                                         stepContent.AddAttribute(102, "InvalidLoginAttempt", (RenderFragment)(invalidLogin =>
                                         {
                                             invalidLogin.OpenComponent<OneClickButton>(103);
@@ -250,7 +250,7 @@ public class LoginContainer : LoginContainerBase
                                             invalidLogin.AddAttribute(107, "Style", "width:100%;");
                                             // A failed PIN attempt offers a direct switch to the
                                             // e-mail step instead of showing an error text.
-                                            invalidLogin.AddAttribute(108, "OnClick", EventCallback.Factory.Create(this, (Func<Task>)(() => Task.FromResult(Step = LoginContainerStep.Email))));
+                                            invalidLogin.AddAttribute(108, "OnClick", EventCallback.Factory.Create(this, () => Task.FromResult(Step = LoginContainerStep.Email)));
                                             invalidLogin.AddAttribute(109, "ChildContent", (RenderFragment)(buttonContent =>
                                             {
                                                 buttonContent.AddContent(110, L["DalleRio.Identity.Components.Login.Step.ButtonText.LoginWithEmail"].Value);
@@ -270,23 +270,23 @@ public class LoginContainer : LoginContainerBase
                                             stepContent.OpenComponent<ForgotPassword>(111);
                                             // Closing the reset form always returns to the Email
                                             // step, also when the user started from PIN.
-                                            stepContent.AddAttribute(112, "CloseBtnEvent", EventCallback.Factory.Create(this, (Func<Task>)(() => Task.FromResult(Step = LoginContainerStep.Email))));
+                                            stepContent.AddAttribute(112, "CloseBtnEvent", EventCallback.Factory.Create(this, () => Task.FromResult(Step = LoginContainerStep.Email)));
                                             // The child reports through this callback whether the
                                             // title should stay "forgot password" (true) or switch
                                             // to the thanks text (false). See the title branch
                                             // above.
-                                            stepContent.AddAttribute(113, "ChangeTitleStatusEvent", EventCallback.Factory.Create<bool>(this, (Action<bool>)ChangeForgotPasswordTitleStatus));
+                                            stepContent.AddAttribute(113, "ChangeTitleStatusEvent", EventCallback.Factory.Create<bool>(this, ChangeForgotPasswordTitleStatus));
                                             stepContent.CloseComponent();
                                         }
                                         else
                                         {
                                             stepContent.OpenComponent<EmailLogin>(114);
-                                            stepContent.AddAttribute(115, "OnLogin", EventCallback.Factory.Create<LoginRequest>(this, (Func<LoginRequest, Task>)HandleLoginAsync));
+                                            stepContent.AddAttribute(115, "OnLogin", EventCallback.Factory.Create<LoginRequest>(this, HandleLoginAsync));
                                             // InvalidLoginAttempt controls whether EmailLogin
                                             // shows the fragment below. It is separate from the
                                             // PIN flag InvalidPINLoginAttempt.
                                             stepContent.AddAttribute(116, "HasInvalidLoginAttempt", InvalidLoginAttempt);
-                                            stepContent.AddAttribute(117, "ForgetPasswordEvent", EventCallback.Factory.Create(this, (Func<Task>)(() => Task.FromResult(Step = LoginContainerStep.ForgotPassword))));
+                                            stepContent.AddAttribute(117, "ForgetPasswordEvent", EventCallback.Factory.Create(this, () => Task.FromResult(Step = LoginContainerStep.ForgotPassword)));
                                             stepContent.AddAttribute(118, "InvalidLoginAttempt", (RenderFragment)(invalidLogin =>
                                             {
                                                 invalidLogin.OpenElement(119, "p");
@@ -333,10 +333,10 @@ public class LoginContainer : LoginContainerBase
                                                 // The async handler makes the button wait for
                                                 // SelectUserAsync, and the component re-renders
                                                 // after the selection has finished.
-                                                item.AddAttribute(135, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<Task>)(async () =>
+                                                item.AddAttribute(135, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () =>
                                                 {
                                                     await SelectUserAsync(user);
-                                                })));
+                                                }));
                                                 item.AddAttribute(136, "ChildContent", (RenderFragment)(buttonContent =>
                                                 {
                                                     buttonContent.AddContent(137, user.Organisation.Name);
@@ -374,7 +374,7 @@ public class LoginContainer : LoginContainerBase
                                             // Manual two-way binding: the select writes the chosen
                                             // id back into SelectedStoreId, which Continue later
                                             // reads.
-                                            item.AddAttribute(154, "ValueChanged", EventCallback.Factory.Create<Guid>(this, (Action<Guid>)(value => SelectedStoreId = value)));
+                                            item.AddAttribute(154, "ValueChanged", EventCallback.Factory.Create<Guid>(this, value => SelectedStoreId = value));
                                             item.AddAttribute(155, "ChildContent", (RenderFragment)(selectContent =>
                                             {
                                                 selectContent.OpenComponent<MudSelectItem<Guid>>(156);
@@ -416,7 +416,7 @@ public class LoginContainer : LoginContainerBase
                                             // Manual two-way binding for the "use as default"
                                             // flag. The flag is only read by the base class when a
                                             // store is selected.
-                                            item.AddAttribute(171, "ValueChanged", EventCallback.Factory.Create<bool>(this, (Action<bool>)(value => UseSelectedStoreAsDefaultStore = value)));
+                                            item.AddAttribute(171, "ValueChanged", EventCallback.Factory.Create<bool>(this, value => UseSelectedStoreAsDefaultStore = value));
                                             item.CloseComponent();
                                         }));
                                         stepContent.CloseComponent();
@@ -427,9 +427,7 @@ public class LoginContainer : LoginContainerBase
                                         {
                                             item.OpenComponent<MudStack>(176);
                                             item.AddAttribute(177, "Row", true);
-                                            // The value is cast to the nullable type the parameter
-                                            // declares.
-                                            item.AddAttribute(178, "Justify", (Justify?)Justify.SpaceBetween);
+                                            item.AddAttribute(178, "Justify", Justify.SpaceBetween);
                                             item.AddAttribute(179, "ChildContent", (RenderFragment)(stackContent =>
                                             {
                                                 stackContent.OpenComponent<MudButton>(180);
@@ -453,13 +451,13 @@ public class LoginContainer : LoginContainerBase
                                                 stackContent.OpenComponent<MudButton>(191);
                                                 stackContent.AddAttribute(192, "StartIcon", DalleRio.Application.Client.Icon.ArrowRightFromBracket.Solid);
                                                 stackContent.AddAttribute(193, "FullWidth", true);
-                                                stackContent.AddAttribute(194, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, (Func<Task>)(async () =>
+                                                stackContent.AddAttribute(194, "OnClick", EventCallback.Factory.Create<MouseEventArgs>(this, async () =>
                                                 {
                                                     // SelectedStoreId is read when the button is
                                                     // clicked, not when it is rendered, so the latest
                                                     // choice in the select is used.
                                                     await SelectStoreAsync(SelectedStoreId);
-                                                })));
+                                                }));
                                                 stackContent.AddAttribute(195, "Variant", Variant.Filled);
                                                 stackContent.AddAttribute(196, "Color", Color.Success);
                                                 stackContent.AddAttribute(197, "ChildContent", (RenderFragment)(buttonContent =>
@@ -475,15 +473,13 @@ public class LoginContainer : LoginContainerBase
                                     else if (Step == LoginContainerStep.RenewPassword)
                                     {
                                         stepContent.OpenComponent<ChangePassword>(199);
-                                        stepContent.AddAttribute(200, "OnChangePassword", EventCallback.Factory.Create<ChangePasswordRequest>(this, (Func<ChangePasswordRequest, Task>)HandleChangePasswordAsync));
+                                        stepContent.AddAttribute(200, "OnChangePassword", EventCallback.Factory.Create<ChangePasswordRequest>(this, HandleChangePasswordAsync));
                                         // A rejected password change shows the InvalidAttempt
                                         // fragment below. Validation messages come through
                                         // ErrorsList.
                                         stepContent.AddAttribute(201, "HasInvalidAttempt", InvalidPasswordChangeAttempt);
-                                        // The value is cast to List<string> so the attribute value
-                                        // matches the parameter type of ChangePassword.
-                                        stepContent.AddAttribute(202, "ErrorsList", (List<string>)ChangePasswordErrorsList);
-                                        stepContent.AddAttribute(203, "OnValidatePassword", EventCallback.Factory.Create<ChangePasswordRequest>(this, (Func<ChangePasswordRequest, Task>)HandleValidatePasswordAsync));
+                                        stepContent.AddAttribute(202, "ErrorsList", ChangePasswordErrorsList);
+                                        stepContent.AddAttribute(203, "OnValidatePassword", EventCallback.Factory.Create<ChangePasswordRequest>(this, HandleValidatePasswordAsync));
                                         stepContent.AddAttribute(204, "InvalidAttempt", (RenderFragment)(invalidAttempt =>
                                         {
                                             invalidAttempt.OpenElement(205, "p");
@@ -495,8 +491,8 @@ public class LoginContainer : LoginContainerBase
                                     else if (Step == LoginContainerStep.ForgotPassword)
                                     {
                                         stepContent.OpenComponent<ForgotPassword>(207);
-                                        stepContent.AddAttribute(208, "CloseBtnEvent", EventCallback.Factory.Create(this, (Func<Task>)(() => Task.FromResult(Step = LoginContainerStep.Email))));
-                                        stepContent.AddAttribute(209, "ChangeTitleStatusEvent", EventCallback.Factory.Create<bool>(this, (Action<bool>)ChangeForgotPasswordTitleStatus));
+                                        stepContent.AddAttribute(208, "CloseBtnEvent", EventCallback.Factory.Create(this, () => Task.FromResult(Step = LoginContainerStep.Email)));
+                                        stepContent.AddAttribute(209, "ChangeTitleStatusEvent", EventCallback.Factory.Create<bool>(this, ChangeForgotPasswordTitleStatus));
                                         stepContent.CloseComponent();
                                     }
                                 }));

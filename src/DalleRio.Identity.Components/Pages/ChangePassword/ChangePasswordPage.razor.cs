@@ -120,7 +120,7 @@ namespace DalleRio.Identity.Components.Pages.ChangePassword
                     // The reference token returned by the server is stored before the auth state
                     // is read, so the refreshed state uses it. Listeners are notified before
                     // navigation.
-                    var referenceTokenResponse = await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
+                    await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
                     var authState = await CustomAuthenticationStateProvider.GetAuthenticationStateAsync();
                     await CustomAuthenticationStateProvider.NotifyAuthenticationStateChanged(Task.FromResult(authState));
                     Navigation.NavigateTo("/");

@@ -74,7 +74,7 @@ namespace DalleRio.Identity.Components.Pages.EmailLogin
                     // The reference token is stored before the auth state is read, so the provider
                     // reports the signed-in user. Listeners are then notified, and only after that
                     // does the page navigate home.
-                    var referenceTokenResponse = await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
+                    await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
                     var authState = await CustomAuthenticationStateProvider.GetAuthenticationStateAsync();
                     await CustomAuthenticationStateProvider.NotifyAuthenticationStateChanged(Task.FromResult(authState));
                     Navigation.NavigateTo("/");

@@ -98,7 +98,7 @@ namespace DalleRio.Identity.Components.Pages.ResetPassword
                     // The new reference token is stored first so that the auth state read next
                     // reflects the new session. Notifying listeners then re-renders auth-dependent
                     // UI before going home.
-                    var referenceTokenResponse = await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
+                    await ReferenceTokenService.SetReferenceTokenAsync(result.ReferenceToken);
                     var authState = await CustomAuthenticationStateProvider.GetAuthenticationStateAsync();
                     await CustomAuthenticationStateProvider.NotifyAuthenticationStateChanged(Task.FromResult(authState));
                     Navigation.NavigateTo("/");
